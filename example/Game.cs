@@ -70,6 +70,7 @@ public static class Game {
 		ai.Timer = new GameObject ("Timer");
 		ai.Timer.AddComponent<timer> ().myTime = ai.Timer.AddComponent<Text> ();
 		Ui ();
+		new GameObject ("GameManager").AddComponent<GameManager> ().Menus = new[] { Hidden ("PauseMenu"), Hidden ("GameOver"), Hidden ("LevelUp") };
 	}
 
 	static UIController Ui () {

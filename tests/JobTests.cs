@@ -142,4 +142,55 @@ public class JobTests {
 		Game.Run (1);
 		Assert.Equal ("01:35:10", TimerText ());
 	}
+
+	[Fact]
+	public void PauseMenu () {
+		var ui = Load (1);
+		foreach (var button in new[] { "Retry", "Main" }) {
+			ui.skipButton ("skip");
+			Game.Click ("Pause");
+			Game.Click ("Pause");
+			Assert.True (GameObject.Find ("PauseMenu") && Time.timeScale == 0);
+			Game.Click ("Resume");
+			Assert.True (!GameObject.Find ("PauseMenu") && Time.timeScale == 1);
+			Game.Click ("Pause");
+			Game.Click (button);
+		}
+		Assert.Equal ("LiveMainMenu", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void TimesUp () {
+		var ui = Load (1);
+		foreach (var button in new[] { "Retry", "Main" }) {
+			ui.skipButton ("skip");
+			Game.Run (97.2f);
+			Assert.Equal ("Time's UP", TimerText ());
+			Assert.True (GameObject.Find ("GameOver") && Time.timeScale == 0);
+			Game.Click (button);
+		}
+		Assert.Equal ("LiveMainMenu", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void LevelUp () {
+		Load (1);
+		void Press (string button) {
+			GameObject.Find ("GameManager").SendMessage ("LoadMenu", 3);
+			Game.Click (button);
+		}
+		Press ("Next");
+		Assert.Equal (1, PlayerPrefs.GetInt ("Levelup"));
+		GameObject.Find ("UI").SendMessage ("skipButton", "skip");
+		Game.Run (0.1f);
+		Assert.Equal ("01:58:10", TimerText ());
+		Press ("Retrys");
+		Assert.True (GameObject.Find ("horse"));
+		Press ("Main");
+		Assert.Equal ("LiveMainMenu", Application.loadedLevelName);
+		Application.LoadLevel (1);
+		PlayerPrefs.SetInt ("Levelup", 9);
+		Press ("Next");
+		Assert.Equal (0, Application.loadedLevel);
+	}
 }
