@@ -3,7 +3,7 @@ using UnityEngine.UI;
 public class timer : MonoBehaviour {
 public Text myTime;
 	public float timeLeft;
-	private float milliSeconds;
+	private float centiSeconds;
 	// Use this for initialization
 	void Start () {
 		if (PlayerPrefs.GetInt ("Levelup")==0) {
@@ -50,12 +50,12 @@ public Text myTime;
 		timeLeft-=Time.deltaTime;
 		float minutes=Mathf.Floor(timeLeft/60);
 		float seconds=Mathf.Floor(timeLeft-minutes*60);
-		milliSeconds+=Time.deltaTime*100;
+		centiSeconds+=Time.deltaTime*100;
 		
-		if(milliSeconds>99)
-		{milliSeconds= 0;
+		if(centiSeconds>99)
+		{centiSeconds= 0;
 		}
-		myTime.text=string.Format("{00:00}:{01:00}:{02:00}",minutes,seconds,milliSeconds);
+		myTime.text=string.Format("{00:00}:{01:00}:{02:00}",minutes,seconds,centiSeconds);
 			if( timeLeft <=0)
 		{
 			myTime.text="Time's UP"  ;
