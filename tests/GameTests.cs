@@ -5,7 +5,7 @@ using Xunit;
 // The engine stand-in is static: one test at a time.
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-public class JobTests {
+public class GameTests {
 	static UIController Load (int level, bool sound = true) {
 		PlayerPrefs.DeleteAll ();
 		if (!sound)
